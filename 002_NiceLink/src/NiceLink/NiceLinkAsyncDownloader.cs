@@ -1,0 +1,3 @@
+namespace Belvanor.NiceLink {
+	public delegate void RecievingEventHandler(object sender, RecievingEventArgs e);
+}
