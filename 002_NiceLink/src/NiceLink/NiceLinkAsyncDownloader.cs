@@ -1,3 +1,0 @@
-namespace Belvanor.NiceLink {
-	public delegate void RecievingEventHandler(object sender, RecievingEventArgs e);
-}
