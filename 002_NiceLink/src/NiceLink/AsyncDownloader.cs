@@ -236,7 +236,7 @@ namespace Belvanor.NiceLink
     /// <summary>
     /// 検索結果項目
     /// </summary>
-    public struct SearchResult
+    public class SearchResult
     {
         /// <summary>
         /// タイトル
