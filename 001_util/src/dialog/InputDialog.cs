@@ -158,7 +158,7 @@ namespace Belvanor.Dialogs
 
             foreach (string bs in BanStrings)
             {
-                if ((banMode == BanStringMode.complete && bs == InputText.Text)
+                if ((banMode == BanStringMode.forward && InputText.Text.StartsWith(bs))
                     || (banMode == BanStringMode.contain && InputText.Text.Contains(bs)))
                 {
                     enabled = false;
