@@ -257,7 +257,21 @@ namespace Belvanor.Xml
 
         protected XmlNode PathToNode(string path)
         {
-            return null;
+            XmlNode node = doc.DocumentElement;
+
+            foreach (string segment in new Uri(CurrentUri, path).AbsolutePath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string name = Uri.UnescapeDataString(segment);
+
+                if (node[name] == null)
+                {
+                    node.AppendChild(doc.CreateElement(name));
+                }
+
+                node = node[name];
+            }
+
+            return node;
         }
 
         /// <summary>カレントディレクトリを取得します</summary>
