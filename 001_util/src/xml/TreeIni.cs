@@ -277,7 +277,7 @@ namespace Belvanor.Xml
         /// <summary>カレントディレクトリを取得します</summary>
         public string CurrentPath
         {
-            get { return CurrentUri.AbsolutePath.Remove(0, Scheme.Length); }
+            get { return CurrentUri.AbsoluteUri.Remove(0, Scheme.Length); }
         }
 
         /// <summary>カレントディレクトリのURIを取得します</summary>
