@@ -236,7 +236,7 @@ namespace Belvanor.Xml
             {
                 return (Enum)Enum.Parse(def.GetType(), this.Read(path, ""));
             }
-            catch (FormatException)
+            catch (ArgumentException)
             {
                 return def;
             }
