@@ -359,7 +359,7 @@ namespace Belvanor.NiceLink
 
         protected override void OnFinished()
         {
-            string result = encoding.GetString(DownloadStream.ToArray(), 0, (int)DownloadStream.Length - 1);
+            string result = encoding.GetString(DownloadStream.ToArray(), 0, (int)DownloadStream.Length);
 
             Uri basebase = null;
             if (baseUrl != "")
