@@ -165,22 +165,20 @@ public class NiceLinkTests : IDisposable
     public void SettingsDialogWritesFileAndRebuildsMenus()
     {
         using (MainForm form = showMainForm())
-        using (DialogDriver driver = new DialogDriver(
-            dialog => {
-                Assert.Equal(new[] { "Test" }, Ui.Find<ListBox>(dialog, "cListQueryItems").Items.Cast<object>().Select(i => i.ToString()));
-                Ui.Find<Button>(dialog, "cButtonQueriesAddItem").PerformClick();
-            },
-            dialog => {
-                Ui.Find<Button>(dialog, "cButtonQueriesUpItem").PerformClick();
-                Ui.Find<TabControl>(dialog, "cTabControl").SelectedIndex = 1;
-            },
-            dialog => Ui.Find<Button>(dialog, "cButtonCopyFormatsAddItem").PerformClick(),
-            dialog => Ui.Find<ListBox>(dialog, "cListCopyFormatItems").SelectedIndex = 0,
-            dialog => Ui.Find<Button>(dialog, "cButtonCopyFormatsDownItem").PerformClick(),
-            dialog => Ui.Find<Button>(dialog, "cButtonOK").PerformClick()))
         {
-            menu(form, "cMenuItemOptions").PerformClick();
-            driver.Check();
+            Ui.Drive(() => { menu(form, "cMenuItemOptions").PerformClick(); return true; },
+                dialog => {
+                    Assert.Equal(new[] { "Test" }, Ui.Find<ListBox>(dialog, "cListQueryItems").Items.Cast<object>().Select(i => i.ToString()));
+                    Ui.Find<Button>(dialog, "cButtonQueriesAddItem").PerformClick();
+                },
+                dialog => {
+                    Ui.Find<Button>(dialog, "cButtonQueriesUpItem").PerformClick();
+                    Ui.Find<TabControl>(dialog, "cTabControl").SelectedIndex = 1;
+                },
+                dialog => Ui.Find<Button>(dialog, "cButtonCopyFormatsAddItem").PerformClick(),
+                dialog => Ui.Find<ListBox>(dialog, "cListCopyFormatItems").SelectedIndex = 0,
+                dialog => Ui.Find<Button>(dialog, "cButtonCopyFormatsDownItem").PerformClick(),
+                dialog => Ui.Find<Button>(dialog, "cButtonOK").PerformClick());
             Assert.Equal(new[] { "検索クエリ", "Test" }, menu(form, "cMenuItemQueryMenus").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
             Assert.Equal(new[] { "コピー", "Link" }, menu(form, "cMenuItemCopyMenus").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
             Assert.Contains("<![CDATA[" + pattern + "]]>", File.ReadAllText(settingsFile));

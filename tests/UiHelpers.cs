@@ -21,44 +21,35 @@ static class Ui
     {
         return (T)parent.Controls.Find(name, true)[0];
     }
-}
 
-// ShowDialog で開くモーダルダイアログを、タイマーから 1 tick に 1 手ずつ操作する
-sealed class DialogDriver : IDisposable
-{
-    readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-    Exception failure;
-    int next;
-
-    public DialogDriver(params Action<Form>[] steps)
+    // show の中で ShowDialog が開くダイアログを、タイマーから 1 tick に 1 手ずつ steps で操作し、show の戻り値を返す
+    public static T Drive<T>(Func<T> show, params Action<Form>[] steps)
     {
-        timer.Interval = 100;
-        timer.Tick += delegate {
-            Form dialog = Application.OpenForms[Application.OpenForms.Count - 1];
-            if (!dialog.Modal) return;
-            try
-            {
-                steps[next++](dialog);
-                if (next == steps.Length) timer.Stop();
-            }
-            catch (Exception e)
-            {
-                failure = e;
-                timer.Stop();
-                dialog.Close();
-            }
-        };
-        timer.Start();
-    }
-
-    // ダイアログ内で失敗した手があればここで投げ直す
-    public void Check()
-    {
-        if (failure != null) throw new Exception("ダイアログの操作に失敗しました", failure);
-    }
-
-    public void Dispose()
-    {
-        timer.Dispose();
+        Exception failure = null;
+        int next = 0;
+        using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
+        {
+            timer.Interval = 100;
+            timer.Tick += delegate {
+                Form dialog = Application.OpenForms[Application.OpenForms.Count - 1];
+                if (!dialog.Modal || dialog.DialogResult != DialogResult.None) return;
+                try
+                {
+                    steps[next++](dialog);
+                    if (next == steps.Length) timer.Stop();
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                    timer.Stop();
+                    dialog.Close();
+                }
+            };
+            timer.Start();
+            T result = show();
+            // ダイアログ内で失敗した手があればここで投げ直す
+            if (failure != null) throw new Exception("ダイアログの操作に失敗しました", failure);
+            return result;
+        }
     }
 }

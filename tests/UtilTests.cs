@@ -28,7 +28,7 @@ public class UtilTests : IDisposable
     static string inputWithBanStrings(BanStringMode mode, string banned, string allowed)
     {
         string text = "";
-        using (DialogDriver driver = new DialogDriver(dialog => {
+        Assert.True(Ui.Drive(() => Dialog.InputQuery("入力", new[] { "ab" }, mode, ref text), dialog => {
             TextBox input = Ui.Find<TextBox>(dialog, "inputText");
             Button ok = Ui.Find<Button>(dialog, "okButton");
             input.Text = banned;
@@ -36,11 +36,7 @@ public class UtilTests : IDisposable
             input.Text = allowed;
             Assert.True(ok.Enabled);
             ok.PerformClick();
-        }))
-        {
-            Assert.True(Dialog.InputQuery("入力", new[] { "ab" }, mode, ref text));
-            driver.Check();
-        }
+        }));
         return text;
     }
 
@@ -49,6 +45,27 @@ public class UtilTests : IDisposable
     {
         Assert.Equal("xab", inputWithBanStrings(BanStringMode.forward, "abc", "xab"));
         Assert.Equal("a-b", inputWithBanStrings(BanStringMode.contain, "xab", "a-b"));
+    }
+
+    [Fact]
+    public void ComboAndCheckDialogsReturnTheChoice()
+    {
+        Assert.Equal("b", Ui.Drive(() => Dialog.InputBoxCombo("選択", new[] { "a", "b" }, true, "a"), dialog => {
+            ComboBox input = Ui.Find<ComboBox>(dialog, "inputText");
+            Assert.Equal(ComboBoxStyle.DropDownList, input.DropDownStyle);
+            input.SelectedIndex = 1;
+            Ui.Find<Button>(dialog, "okButton").PerformClick();
+        }));
+        Assert.Equal("def", Ui.Drive(() => Dialog.InputBox("入力", "def"), dialog => {
+            Ui.Find<TextBox>(dialog, "inputText").Text = "changed";
+            Ui.Find<Button>(dialog, "cancelButton").PerformClick();
+        }));
+        bool check = false;
+        Assert.True(Ui.Drive(() => Dialog.ConfirmWithCheck("確認", "チェック", ref check), dialog => {
+            Ui.Find<CheckBox>(dialog, "boolVal").Checked = true;
+            Ui.Find<Button>(dialog, "okButton").PerformClick();
+        }));
+        Assert.True(check);
     }
 
     [Fact]
