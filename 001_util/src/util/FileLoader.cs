@@ -32,9 +32,12 @@ namespace Belvanor
         /// <returns>画像ファイルのイメージオブジェクト</returns>
         public static Image ImageFile(string fileName)
         {
-            using (FileStream stream = new FileStream(fileName, FileMode.Open))
+            using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {
-                return Image.FromStream(stream);
+                // Image は元のストリームを使い続けるので、閉じないメモリ上の写しから作る
+                MemoryStream memory = new MemoryStream();
+                stream.CopyTo(memory);
+                return Image.FromStream(memory);
             }
         }
     }
