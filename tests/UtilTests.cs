@@ -122,7 +122,7 @@ public class UtilTests : IDisposable
         source.Items.Add(new ListViewItem(new[] { "b", "2" }));
         XmlDocument doc = new XmlDocument();
         XmlElement root = (XmlElement)doc.AppendChild(doc.CreateElement("rows"));
-        XmlConfiguration.GetListView(root, source, "name", "value");
+        XmlConfiguration.GetListView(root, source, "name");
         Assert.Equal("<rows><item><name>a</name><value>1</value></item><item><name>b</name><value>2</value></item></rows>", root.OuterXml);
 
         ListView copy = new ListView();

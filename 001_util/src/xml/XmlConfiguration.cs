@@ -98,7 +98,7 @@ namespace Belvanor.Xml
                 {
                     XmlElement column = rootNode.OwnerDocument.CreateElement(
                         (columnName.Length > i)
-                            ? columnName[i] : listView.Columns[i].ToString()
+                            ? columnName[i] : listView.Columns[i].Text
                     );
 
                     column.InnerText = item.SubItems[i].Text;
