@@ -117,16 +117,16 @@ public class NiceLinkTests : IDisposable
             Ui.Pump(() => !menu(form, "cMenuItemQueryMenus").Enabled);
             Assert.False(menu(form, "cMenuItemQueryMenus").Enabled);
 
-            List<string> statuses = search(form, "a b");
+            List<string> statuses = search(form, "a&b #c");
 
-            Assert.Equal("/find?q=a%20b", requested);
+            Assert.Equal("/find?q=a%26b%20%23c", requested);
             Assert.Contains("受信完了", statuses);
             ListBox results = Ui.Find<ListBox>(form, "cListResults");
             SearchResult[] found = results.Items.Cast<SearchResult>().ToArray();
             Assert.Equal(new[] { "Alpha  co", "Beta" }, found.Select(r => r.Title));
             Assert.Equal(new[] { server + "docs/a.html", server + "b.html" }, found.Select(r => r.Link));
             Assert.Equal(new[] { "first summary", "" }, found.Select(r => r.Summary));
-            Assert.Equal("a b", Ui.Find<ComboBox>(form, "cComboInputText").Items[0]);
+            Assert.Equal("a&b #c", Ui.Find<ComboBox>(form, "cComboInputText").Items[0]);
 
             page = "<p>nothing</p>";
             search(form, "none");

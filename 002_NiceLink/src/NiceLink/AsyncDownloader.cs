@@ -324,7 +324,7 @@ namespace Belvanor.NiceLink
         /// <param name="matchingPattern">リスト検索を行うパターン</param>
         /// <param name="onFindItem">見つかったアイテムを通知するイベントハンドラ</param>
         public NiceLinkAsyncDownloader(Control owner, string searchUrl, string baseUrl, string searchString, Encoding encoding, string matchingPattern, FindSearchItemHandler onFindItem)
-            : base(owner, searchUrl.Replace("$search$", Uri.EscapeUriString(searchString)))
+            : base(owner, searchUrl.Replace("$search$", Uri.EscapeDataString(searchString)))
         {
             this.matchingPattern = matchingPattern;
             this.encoding = encoding;
