@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -59,6 +60,14 @@ public class NiceLinkTests : IDisposable
         listener.BeginGetContext(serve, null);
         requested = context.Request.RawUrl;
         byte[] body = Encoding.UTF8.GetBytes(page);
+        // deflate を求められたら圧縮して返す
+        if ((context.Request.Headers["Accept-Encoding"] ?? "").Contains("deflate"))
+        {
+            MemoryStream compressed = new MemoryStream();
+            using (DeflateStream deflate = new DeflateStream(compressed, CompressionMode.Compress)) deflate.Write(body, 0, body.Length);
+            body = compressed.ToArray();
+            context.Response.AddHeader("Content-Encoding", "deflate");
+        }
         context.Response.OutputStream.Write(body, 0, body.Length);
         context.Response.Close();
     }

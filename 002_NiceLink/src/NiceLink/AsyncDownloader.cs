@@ -341,7 +341,7 @@ namespace Belvanor.NiceLink
             request.UserAgent = this.UserAgent;
             request.Accept = "text/html";
             request.Headers["Accept-Language"] = "ja";
-            request.Headers["Accept-Encoding"] = "deflate";
+            request.AutomaticDecompression = DecompressionMethods.Deflate;
             request.Headers["Accept-Charset"] = "utf-8";
         }
 
