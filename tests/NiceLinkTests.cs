@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Belvanor.NiceLink;
 using Xunit;
@@ -24,6 +25,7 @@ public class NiceLinkTests : IDisposable
     readonly HttpListener listener = new HttpListener();
     readonly string server;
     string page = twoItems;
+    int statusCode = 200;
     string requested;
 
     public NiceLinkTests()
@@ -59,6 +61,7 @@ public class NiceLinkTests : IDisposable
         try { context = listener.EndGetContext(ar); } catch (Exception) { return; }
         listener.BeginGetContext(serve, null);
         requested = context.Request.RawUrl;
+        context.Response.StatusCode = statusCode;
         byte[] body = Encoding.UTF8.GetBytes(page);
         // deflate を求められたら圧縮して返す
         if ((context.Request.Headers["Accept-Encoding"] ?? "").Contains("deflate"))
@@ -141,6 +144,28 @@ public class NiceLinkTests : IDisposable
             search(form, "none");
             Assert.Empty(results.Items);
             Assert.Equal("アイテムが見つかりませんでした", status(form));
+
+            statusCode = 404;
+            search(form, "missing");
+            Assert.True(Ui.Find<ListBox>(form, "cListResults").Enabled);
+            Assert.StartsWith("受信に失敗しました", status(form));
+
+            // 本文の途中で接続が切られたとき
+            TcpListener cut = new TcpListener(IPAddress.Loopback, 0);
+            cut.Start();
+            cut.BeginAcceptSocket(ar => {
+                using (Socket socket = cut.EndAcceptSocket(ar))
+                {
+                    socket.Receive(new byte[4096]);
+                    socket.Send(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 1000\r\n\r\n<li>"));
+                    Thread.Sleep(200);
+                    socket.LingerState = new LingerOption(true, 0);
+                }
+            }, null);
+            ((QueryAction)menu(form, "cMenuItemQueryMenus").DropDownItems[0].Tag).URL = "http://127.0.0.1:" + ((IPEndPoint)cut.LocalEndpoint).Port + "/";
+            search(form, "cut");
+            cut.Stop();
+            Assert.StartsWith("受信に失敗しました", status(form));
         }
     }
 

@@ -67,6 +67,10 @@ namespace Belvanor.NiceLink
         /// 回答を含む情報です。
         /// </summary>
         private WebResponse response;
+        /// <summary>
+        /// 通信中に発生した例外です。
+        /// </summary>
+        private Exception error;
 
         /// <summary>
         /// サブクラスに公開するコントロールです。
@@ -126,6 +130,14 @@ namespace Belvanor.NiceLink
         }
 
         /// <summary>
+        /// 通信中に発生した例外を取得します。失敗していなければ null です。
+        /// </summary>
+        public Exception Error
+        {
+            get { return error; }
+        }
+
+        /// <summary>
         /// ユーザー情報を取得及び設定します。
         /// </summary>
         public object Tag
@@ -163,7 +175,18 @@ namespace Belvanor.NiceLink
         /// <param name="asyncResult">非同期要求の状態を示す情報</param>
         private void ResponseCallback(IAsyncResult asyncResult)
         {
-            this.response = this.request.EndGetResponse(asyncResult);
+            try
+            {
+                this.response = this.request.EndGetResponse(asyncResult);
+            }
+            catch (WebException ex)
+            {
+                // 接続の失敗やエラーの状態コードは、例外を添えて完了を知らせる
+                if (ex.Response != null) ex.Response.Close();
+                this.error = ex;
+                this.OnFinished();
+                return;
+            }
             OnRequestFinished();
             Stream test = this.response.GetResponseStream();
             this.buffer = new byte[bufferSize];
@@ -177,7 +200,17 @@ namespace Belvanor.NiceLink
         private void ReadCallback(IAsyncResult asyncResult)
         {
             Stream stream = (Stream)asyncResult.AsyncState;
-            int bytesInReadSum = stream.EndRead(asyncResult);
+            int bytesInReadSum;
+            try
+            {
+                bytesInReadSum = stream.EndRead(asyncResult);
+            }
+            catch (Exception ex) when (ex is IOException || ex is WebException)
+            {
+                // 受信中に切れたら、例外を添えて完了を知らせる
+                this.error = ex;
+                bytesInReadSum = 0;
+            }
             if (bytesInReadSum > 0)
             {
                 this.requestData.Write(buffer, 0, bytesInReadSum);
@@ -359,6 +392,13 @@ namespace Belvanor.NiceLink
 
         protected override void OnFinished()
         {
+            if (Error != null)
+            {
+                stateString = string.Format("受信に失敗しました: {0}", Error.Message);
+                base.OnFinished();
+                return;
+            }
+
             string result = encoding.GetString(DownloadStream.ToArray(), 0, (int)DownloadStream.Length);
 
             Uri basebase = null;
