@@ -171,19 +171,19 @@ namespace Belvanor.NiceLink
         /// <returns>展開されたコピーデータ</returns>
         public static string ExpandURLData(CopyAction action, SearchResult search, string queryString)
         {
-            Dictionary<string, string> escape
+            Dictionary<string, string> escapeList
                 = new Dictionary<string, string>(7);
-            escape["$br$"] = "\r\n";
-            escape["$url$"] = search.Link;
-            escape["$title$"] = search.Title;
-            escape["$summary$"] = search.Summary;
-            escape["$search$"] = queryString;
-            escape["$tltitle$"] = HtmlEscape(search.Title);
-            escape["$bltitle$"] = BracketEscape(search.Title);
-            escape["$tlsearch$"] = HtmlEscape(queryString);
-            escape["$blsearch$"] = BracketEscape(queryString);
+            escapeList["$br$"] = "\r\n";
+            escapeList["$url$"] = search.Link;
+            escapeList["$title$"] = search.Title;
+            escapeList["$summary$"] = search.Summary;
+            escapeList["$search$"] = queryString;
+            escapeList["$tltitle$"] = HtmlEscape(search.Title);
+            escapeList["$bltitle$"] = BracketEscape(search.Title);
+            escapeList["$tlsearch$"] = HtmlEscape(queryString);
+            escapeList["$blsearch$"] = BracketEscape(queryString);
 
-            return Util.escape(action.Format, escape);
+            return escape(action.Format, escapeList);
         }
 
         /// <summary>
@@ -213,8 +213,7 @@ namespace Belvanor.NiceLink
             string fileName = Path.ChangeExtension(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName, ".xml");
             if (File.Exists(fileName))
             {
-                XmlDocument xDoc;
-                xDoc = new XmlDocument();
+                XmlDocument xDoc = new XmlDocument();
                 xDoc.XmlResolver = null;
                 try
                 {
