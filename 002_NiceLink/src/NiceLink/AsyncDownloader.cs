@@ -188,9 +188,9 @@ namespace Belvanor.NiceLink
                 return;
             }
             OnRequestFinished();
-            Stream test = this.response.GetResponseStream();
+            Stream stream = this.response.GetResponseStream();
             this.buffer = new byte[bufferSize];
-            test.BeginRead(this.buffer, 0, bufferSize, this.ReadCallback, test);
+            stream.BeginRead(this.buffer, 0, bufferSize, this.ReadCallback, stream);
         }
 
         /// <summary>
@@ -200,21 +200,21 @@ namespace Belvanor.NiceLink
         private void ReadCallback(IAsyncResult asyncResult)
         {
             Stream stream = (Stream)asyncResult.AsyncState;
-            int bytesInReadSum;
+            int bytesRead;
             try
             {
-                bytesInReadSum = stream.EndRead(asyncResult);
+                bytesRead = stream.EndRead(asyncResult);
             }
             catch (Exception ex) when (ex is IOException || ex is WebException)
             {
                 // 受信中に切れたら、例外を添えて完了を知らせる
                 this.error = ex;
-                bytesInReadSum = 0;
+                bytesRead = 0;
             }
-            if (bytesInReadSum > 0)
+            if (bytesRead > 0)
             {
-                this.requestData.Write(buffer, 0, bytesInReadSum);
-                this.OnResponseRecieving(bytesInReadSum);
+                this.requestData.Write(buffer, 0, bytesRead);
+                this.OnResponseRecieving(bytesRead);
                 stream.BeginRead(this.buffer, 0, bufferSize, this.ReadCallback, stream);
             }
             else
@@ -401,10 +401,10 @@ namespace Belvanor.NiceLink
 
             string result = encoding.GetString(DownloadStream.ToArray(), 0, (int)DownloadStream.Length);
 
-            Uri basebase = null;
+            Uri baseUri = null;
             if (baseUrl != "")
             {
-                basebase = new Uri(baseUrl);
+                baseUri = new Uri(baseUrl);
             }
 
             Regex regex = new Regex(matchingPattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -416,7 +416,7 @@ namespace Belvanor.NiceLink
                 foreach (Match match in mc)
                 {
                     SearchResult search = new SearchResult();
-                    if (basebase != null) search.Link = new Uri(basebase, match.Groups["url"].Value).AbsoluteUri;
+                    if (baseUri != null) search.Link = new Uri(baseUri, match.Groups["url"].Value).AbsoluteUri;
                     else search.Link = match.Groups["url"].Value;
 
                     search.Title = escaper.Replace(match.Groups["title"].Value, "");
