@@ -38,7 +38,7 @@ namespace Belvanor.Xml
                 {
                     while (reader.Read())
                     {
-                        bool endFrag = false;
+                        bool endFlag = false;
 
                         switch (reader.NodeType)
                         {
@@ -50,7 +50,7 @@ namespace Belvanor.Xml
 
                             for (int i=0; i<xPath.Length; i++)
                             {
-                                endFrag = endFrag && access[i];
+                                endFlag = endFlag && access[i];
                                 if (xPath[i] == nstr) access[i] = true;
                             }
 
@@ -64,14 +64,14 @@ namespace Belvanor.Xml
                             {
                                 if (xPath[i] == nodeStr) returnStrings[i] = reader.Value;
 
-                                endFrag = endFrag && returnStrings[i] != "";
+                                endFlag = endFlag && returnStrings[i] != "";
                             }
 
                             break;
                           case XmlNodeType.Attribute: break;
                         }
 
-                        if (endFrag) break;
+                        if (endFlag) break;
                     }
                 }
                 finally
@@ -116,11 +116,11 @@ namespace Belvanor.Xml
         /// <param name="listView">登録先のListView</param>
         public static void SetListView(XmlElement rootNode, ListView listView)
         {
-            foreach (XmlNode CNode in rootNode.ChildNodes)
+            foreach (XmlNode itemNode in rootNode.ChildNodes)
             {
                 ListViewItem item = new ListViewItem( );
 
-                foreach (XmlNode colNode in CNode.ChildNodes)
+                foreach (XmlNode colNode in itemNode.ChildNodes)
                 {
                     item.SubItems.Add(colNode.InnerText);
                 }
