@@ -44,7 +44,7 @@ namespace Belvanor
 
             string result = "";
 
-            for (int i=0; i == baseList.Count - 1; i++) result += @".\";
+            if (baseList.Count == 1) result += @".\";
 
             for (int i=0; i<baseList.Count-1; i++) result += @"..\";
 
