@@ -82,7 +82,7 @@ namespace Belvanor
         /// <returns>入力に応じて、OKかCancelを</returns>
         public static bool InputQuery(string prompt, string[] banStrings, Dialogs.BanStringMode banMode, ref string text)
         {
-            Belvanor.Dialogs.InputDialogBanStrings fm = new Belvanor.Dialogs.InputDialogBanStrings();
+            Dialogs.InputDialogBanStrings fm = new Dialogs.InputDialogBanStrings();
             fm.Prompt = prompt;
             fm.InputText.Text = text;
             fm.BanStrings = banStrings;
@@ -105,7 +105,7 @@ namespace Belvanor
         /// <returns>入力に応じて、OKかCancelを</returns>
         public static bool InputQueryCombo(string prompt, string[] candidacy, bool dropDownList, ref string text)
         {
-            using (Belvanor.Dialogs.InputComboDialog fm = new Belvanor.Dialogs.InputComboDialog())
+            using (Dialogs.InputComboDialog fm = new Dialogs.InputComboDialog())
             {
                 fm.Prompt = prompt;
                 fm.InputText.Text = text;
@@ -197,7 +197,7 @@ namespace Belvanor
         {
             return System.Windows.Forms.MessageBox.Show(
                 prompt,
-                System.Windows.Forms.Application.ProductName,
+                getProductName,
                 System.Windows.Forms.MessageBoxButtons.YesNo,
                 System.Windows.Forms.MessageBoxIcon.Question,
                 System.Windows.Forms.MessageBoxDefaultButton.Button2
@@ -214,7 +214,7 @@ namespace Belvanor
         /// <returns>OKかCancelか</returns>
         public static bool ConfirmWithCheck(string prompt, string checkText, ref bool check)
         {
-            Dialogs.DialogWithChecked frmCheck = new Belvanor.Dialogs.DialogWithChecked();
+            Dialogs.DialogWithChecked frmCheck = new Dialogs.DialogWithChecked();
             try
             {
                 frmCheck.Prompt = prompt;
