@@ -7,7 +7,7 @@ namespace Belvanor.Dialogs
     /// どんなソフトでも一度はお世話になるダイアログ。
     /// 本当によく使うだろうから、簡易に呼び出せるようにラッピングしています。
     /// </summary>
-    [Obsolete("このクラスはChie名前空間に移動しました。Belvanor.Dialogクラスをお使いください")]
+    [Obsolete("このクラスはBelvanor名前空間に移動しました。Belvanor.Dialogクラスをお使いください")]
     public class FrequentlyUseDialogs
     {
         private FrequentlyUseDialogs() {}
