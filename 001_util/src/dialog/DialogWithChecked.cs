@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace Belvanor.Dialogs
 {
-    /// <summary>チェックボックス付きのインプットでーなログ。</summary>
+    /// <summary>チェックボックス付きのインプットダイアログ。</summary>
     internal class DialogWithChecked : Form
     {
         private Button cancelButton;
