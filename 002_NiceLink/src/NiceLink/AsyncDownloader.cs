@@ -399,7 +399,7 @@ namespace Belvanor.NiceLink
                 return;
             }
 
-            string result = encoding.GetString(DownloadStream.ToArray(), 0, (int)DownloadStream.Length);
+            string result = encoding.GetString(DownloadStream.ToArray());
 
             Uri baseUri = null;
             if (baseUrl != "")
